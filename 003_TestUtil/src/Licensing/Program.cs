@@ -1,0 +1,8 @@
+using System.ComponentModel;
+
+namespace Licensing
+{
+	internal partial class LicenseKeyProvider : LicenseProvider
+	{
+	}
+}
