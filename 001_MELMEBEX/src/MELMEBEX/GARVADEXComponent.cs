@@ -8,13 +8,14 @@ using System.Timers;
 using Garvadex.GarvadexException;
 using Garvadex.AssistedClass;
 using MELMEBEX.AddInLib;
+using _1CObject = MELMEBEX.OneCObjectWrapper;
 
 namespace MELMEBEX
 {
     [Guid("0339E962-6744-4844-9408-1A795828CCBF")]
     [ComVisible(true)]
     [ProgId("AddIn.MELMEBEX")]
-    [LicenseProviderAttribute(typeof(Licensing.KeyLicenseProvider))]
+    [LicenseProviderAttribute(typeof(Licensing.LicenseKeyProvider))]
     public class GARVADEXComponent : IInitDone, ILanguageExtender
     {
         //Для взаимодействия с 1С
@@ -514,7 +515,7 @@ namespace MELMEBEX
         {
             // If the license check fails, plPropNum is never assigned, so the host keeps whatever
             // value it passed in.
-            if (Licensing.KeyLicenseProvider.Check()) //Проверка лицензии
+            if (Licensing.LicenseKeyProvider.Check()) //Проверка лицензии
                 switch (bsPropName)
                 {
                     case "Количество":
@@ -563,7 +564,7 @@ namespace MELMEBEX
         }
         public void GetPropVal(Int32 lPropNum, ref Object pvarPropVal)
         {
-            if (Licensing.KeyLicenseProvider.Check())
+            if (Licensing.LicenseKeyProvider.Check())
             {
                 // pvarPropVal is set to null only after a successful license check.
                 pvarPropVal = null;
@@ -665,7 +666,7 @@ namespace MELMEBEX
         }
         public void FindMethod(String bsMethodName, ref Int32 plMethodNum)
         {
-            if (Licensing.KeyLicenseProvider.Check())
+            if (Licensing.LicenseKeyProvider.Check())
             {
                 // -1 means the method name is unknown. The value is set only after the license
                 // check passes.
@@ -784,7 +785,7 @@ namespace MELMEBEX
         // As a function (returning a value).
         public void CallAsFunc(Int32 lMethodNum, ref Object pvarRetValue, ref System.Array paParams)
         {
-            if (Licensing.KeyLicenseProvider.Check())
+            if (Licensing.LicenseKeyProvider.Check())
             {
                 // The default return value is 0. Methods not handled in the switch return this
                 // value.

@@ -8,7 +8,7 @@ namespace MELMEBEX
 	/// <summary>
 	/// 1C Objects class
 	/// </summary>
-	[LicenseProvider(typeof(Licensing.KeyLicenseProvider))]
+	[LicenseProvider(typeof(Licensing.LicenseKeyProvider))]
 	internal class OneCObjectWrapper:IDisposable
 	{
 		private bool disposed=false;

@@ -159,7 +159,7 @@ namespace Garvadex
                     {
                         ModeKkm modeKkm;
                         string strSpeed;
-                        if (result[26] == '1') modeKkm = ModeKkm.Online; else modeKkm = ModeKkm.Offline;
+                        if (result[26] == '1') modeKkm = ModeKkm.Offline; else modeKkm = ModeKkm.Online;
                         switch (result[30])
                         {
                             case '0':
@@ -191,7 +191,7 @@ namespace Garvadex
                     // two-character row, so each field sits two places past where it is read in
                     // the reply: the mode at 28 and the speed at 32. The template defaults to
                     // online mode, and an unrecognised speed is written as code 0 (2400).
-                    StringBuilder strCommand = new StringBuilder(SysChar.StartPack + SysChar.WriteStrTable1 + IntToBin(23).PadRight(2, '0') + "0000000000010000000000000");
+                    StringBuilder strCommand = new StringBuilder(SysChar.StartPack + SysChar.WriteStrTable1 + IntToBin(23).PadRight(2, '0') + "00000000000100000000000000000");
                     if (value.Mode == ModeKkm.Offline) strCommand[28] = '1';
                     switch (value.Speed)
                     {
@@ -360,7 +360,7 @@ namespace Garvadex
                         string name = result.Substring(2, 24).Trim();
 
                         Boolean disable;
-                        if (result.Substring(38, 1) == "1") disable = true; else disable = false;
+                        if (result.Substring(26, 1) == "A") disable = true; else disable = false;
 
                         keys[i - 11] = new Key(name, disable);
                     }
@@ -568,10 +568,9 @@ namespace Garvadex
                             Array.Reverse(tempBarcode);
                             string barcode = new string(tempBarcode);
 
-                            // Departments are stored zero-based on the device and exposed
-                            // one-based here, which matches the Department + 47 byte used when
-                            // writing.
-                            int departament = BinToInt(result.Substring(15, 1)) + 1;
+                            // The department is sent as the byte Department + 47, so the byte
+                            // less 47 gives it back.
+                            int departament = Encoding.GetEncoding(1251).GetBytes(result.Substring(15, 1))[0] - 47;
 
                             // The price is 8 BCD digits in hundredths. Example: "05210000"
                             // reversed is 00001250, which gives 12.50.
@@ -1069,10 +1068,10 @@ namespace Garvadex
         {
             lock (locker)
             {
-                // Formatting as ssmmHHddMMyy and then reversing puts every digit in the order that
-                // the read side reverses back. Example: 07 seconds and 05 minutes start the frame
-                // as "70" "50".
-                string time = dateTime.ToString("ssmmHHddMMyy");
+                // Formatting as yyMMddHHmmss and then reversing sends the digits low first, the
+                // order that GetDateTimeKKM and GetStateGarvadex reverse back. Example: 07 seconds
+                // start the frame as "70".
+                string time = dateTime.ToString("yyMMddHHmmss");
                 char[] temp = time.ToCharArray();
                 Array.Reverse(temp);
                 string strTime = new string(temp);
@@ -1097,7 +1096,7 @@ namespace Garvadex
 
                 string result = SendCommand(strCommand);
                 if (CheckSum(result.Substring(0, result.Length - 2)) == result.Substring(result.Length - 2))
-                    return result.Substring(27, 8);
+                    return result.Substring(19, 8);
                 else throw new ChecksumKkmException();
             }
         }
@@ -1197,7 +1196,6 @@ namespace Garvadex
                 for (int i = 0; i < 10; i++)
                 {
                     char[] temp = answer.Substring(i * 7, 4).Trim(' ').TrimEnd('0').ToCharArray();
-                    Array.Reverse(temp);
                     counters[i] = BinToInt(new string(temp));
                 }
             }
@@ -1311,7 +1309,7 @@ namespace Garvadex
         /// </summary>
         private static int BaseToDecimal(string value, int fromBase)
         {
-            const string alphabet = "0123456789";
+            const string alphabet = "0123456789ABCDEF";
             if (fromBase < 2 || fromBase > alphabet.Length)
                 throw new ArgumentOutOfRangeException("fromBase", fromBase, "Base must be between 2 and " + alphabet.Length);
 

@@ -587,9 +587,9 @@ namespace TestUtil
             SettingKkm settingForm = new SettingKkm();
 
             Garvadex.AssistedClass.SystemSetting systemSetting = KKM.SystemSetting;
-            // The mode radio buttons stand for the two ModeKkm values; any mode other than OnLine
+            // The mode radio buttons stand for the two ModeKkm values; any mode other than Online
             // is shown as Offline.
-            if (systemSetting.Mode == Garvadex.ModeKkm.OnLine)
+            if (systemSetting.Mode == Garvadex.ModeKkm.Online)
                 settingForm.Online.Checked = true;
             else
                 settingForm.Offline.Checked = true;
@@ -602,9 +602,9 @@ namespace TestUtil
 
             Garvadex.ModeKkm mode;
             if (settingForm.Online.Checked)
-                mode = Garvadex.ModeKkm.OnLine;
+                mode = Garvadex.ModeKkm.Online;
             else
-                mode = Garvadex.ModeKkm.OffLine;
+                mode = Garvadex.ModeKkm.Offline;
 
             // The new system setting is built from the dialog mode and speed with both remaining
             // arguments as 0, whatever the register held before.
@@ -1110,10 +1110,10 @@ namespace TestUtil
             try
             {
                 string fileName = "";
-                // The default goods file is used only when the grid has exactly four columns and
-                // the fourth header matches; the collection file only for three columns with a
+                // The default goods file is used only for the goods grid (five columns, the third
+                // headed as the barcode); the collection file only for three columns with a
                 // matching third header. Any other grid shows the no-default-file message.
-                if (ViewTableKkm.Columns.Count == 4 && ViewTableKkm.Columns[3].HeaderText == "Штриход")
+                if (ViewTableKkm.Columns.Count == 5 && ViewTableKkm.Columns[2].HeaderText == "Штрих код")
                     fileName = sectionRegistry.GetValue("DefaultFileGood").ToString();
                 if (ViewTableKkm.Columns.Count == 3 && ViewTableKkm.Columns[2].HeaderText == "Время проведения инкассации")
                     fileName = sectionRegistry.GetValue("DefaultFileTimeInkass").ToString();

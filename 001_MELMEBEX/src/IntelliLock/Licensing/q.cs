@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.ComponentModel;
+using ProtectionAttribute = System.Reflection.ObfuscationAttribute;
 
 namespace IntelliLock.Licensing
 {
@@ -40,7 +41,7 @@ namespace IntelliLock.Licensing
 /// <summary>
 /// LicenseManager reads this attribute to pick the provider it uses when validating this class.
 /// </summary>
-[LicenseProvider(typeof(global::Licensing.KeyLicenseProvider))]
+[LicenseProvider(typeof(global::Licensing.LicenseKeyProvider))]
 internal class IndexTables
 {
 

@@ -23,6 +23,10 @@ namespace Garvadex.GarvadexException
             get { return base.Message; }
         }
 
+        public ChecksumException()
+            : base("Ошибка контрольной суммы: ККМ не приняла команду")
+        { }
+
         public ChecksumException(string message)
             : base(message)
         { }

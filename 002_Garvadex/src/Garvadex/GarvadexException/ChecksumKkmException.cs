@@ -23,6 +23,10 @@ namespace Garvadex.GarvadexException
             get { return base.Message; }
         }
 
+        public ChecksumKkmException()
+            : base("Ошибка контрольной суммы в ответе ККМ")
+        { }
+
         public ChecksumKkmException(string message)
             : base(message)
         { }

@@ -21,6 +21,10 @@ namespace Garvadex.GarvadexException
             get { return base.Message; }
         }
 
+        public KkmBusyException()
+            : base("ККМ занята выполнением другой команды")
+        { }
+
         public KkmBusyException(string message)
             : base(message)
         { }

@@ -18,6 +18,10 @@ namespace Garvadex.GarvadexException
             get { return base.Message; }
         }
 
+        public SpeedErrorException()
+            : base("Недопустимая скорость порта: допустимы 57600 и 38400")
+        { }
+
         public SpeedErrorException(string message)
             : base(message)
         { }

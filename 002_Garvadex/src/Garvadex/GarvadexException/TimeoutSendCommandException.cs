@@ -22,6 +22,10 @@ namespace Garvadex.GarvadexException
             get { return base.Message; }
         }
 
+        public TimeoutSendCommandException()
+            : base("Истекло время ожидания ответа ККМ")
+        { }
+
         /// <summary>
         /// Both constructors pass the message through unchanged, and Message returns it as is.
         /// </summary>

@@ -19,6 +19,10 @@ namespace Garvadex.GarvadexException
             get { return base.Message; }
         }
 
+        public WrongCommandException()
+            : base("Команда не распознана ККМ")
+        { }
+
         public WrongCommandException(string message)
             : base(message)
         { }

@@ -25,7 +25,7 @@ namespace IntelliLock.Licensing
 			Monitor.Enter(obj = global::Licensing.LicenseKeyProvider.SyncRoot);
 			try
 			{
-				if (new global::Licensing.LicenseKeyProvider().Process(null, Type.GetTypeFromHandle(global::ResourceHelpers.TypeResolver.GetTypeHandle(33554484)), null, true, false, false, false, "", "", receivedsig, false, true, false) != null)
+				if (new global::Licensing.LicenseKeyProvider().Process(null, Type.GetTypeFromHandle(global::Handles.MetadataTokenResolver.ResolveTypeHandle(33554484)), null, true, false, false, false, "", "", receivedsig, false, true, false) != null)
 				{
 					return true;
 				}
@@ -49,7 +49,7 @@ namespace IntelliLock.Licensing
 			Monitor.Enter(obj = global::Licensing.LicenseKeyProvider.SyncRoot);
 			try
 			{
-				new global::Licensing.LicenseKeyProvider().Process(null, Type.GetTypeFromHandle(global::ResourceHelpers.TypeResolver.GetTypeHandle(33554484)), null, true, false, false, false, "", "", data, false, false, true);
+				new global::Licensing.LicenseKeyProvider().Process(null, Type.GetTypeFromHandle(global::Handles.MetadataTokenResolver.ResolveTypeHandle(33554484)), null, true, false, false, false, "", "", data, false, false, true);
 			}
 			finally
 			{
