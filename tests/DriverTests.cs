@@ -223,10 +223,12 @@ namespace Tests
         [Fact]
         public void RegisterSettingsAreWrittenAndReadBackInBothModes()
         {
-            kkm.SystemSetting = new SystemSetting(ModeKkm.Offline, "4800", 0, 0);
-            Assert.Equal(ModeKkm.Offline + "4800", kkm.SystemSetting.Mode + kkm.SystemSetting.Speed);
-            kkm.SystemSetting = new SystemSetting(ModeKkm.Online, "19200", 0, 0);
-            Assert.Equal(ModeKkm.Online + "19200", kkm.SystemSetting.Mode + kkm.SystemSetting.Speed);
+            foreach (SystemSetting setting in new[] { new SystemSetting(ModeKkm.Offline, "4800", 0, 0), new SystemSetting(ModeKkm.Online, "19200", 0, 0) })
+            {
+                kkm.SystemSetting = setting;
+                SystemSetting read = kkm.SystemSetting;
+                Assert.Equal(setting.Mode + setting.Speed, read.Mode + read.Speed);
+            }
         }
 
         [Fact]

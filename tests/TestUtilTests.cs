@@ -120,7 +120,7 @@ namespace Tests
                 Assert.Equal(expected, Rows(grid));
 
                 File.Delete(file);
-                Call(form, "сохранитьПоУмолчаниюToolStripMenuItem_Click", null, EventArgs.Empty);
+                Assert.Equal(0, ClosingMessageBoxes(() => Call(form, "сохранитьПоУмолчаниюToolStripMenuItem_Click", null, EventArgs.Empty)));
                 grid.Columns.Clear();
                 Assert.Equal(0, ClosingMessageBoxes(() => Call(form, "загрузитьИзФайлаПоУмолчаниюToolStripMenuItem_Click", null, EventArgs.Empty)));
                 Assert.Equal(expected, Rows(grid));

@@ -37,6 +37,13 @@ namespace Register
         static readonly object writeLock = new object();
         static volatile bool awaitingAnswer, acknowledged;
         static string answer;
+        // The pty pair relays with a few milliseconds of latency, now and then past the 20 ms after
+        // which the driver re-sends a frame it has had no byte for. A frame identical to the one
+        // before it that comes within this window is that re-send: already answered, it gets no
+        // second answer, which would be left on the line for the driver's next command.
+        static readonly TimeSpan ResendWindow = TimeSpan.FromMilliseconds(60);
+        static string lastFrame;
+        static DateTime lastFrameTime;
         static readonly AutoResetEvent answered = new AutoResetEvent(false);
 
         static void Main(string[] args)
@@ -100,8 +107,15 @@ namespace Register
                     }
                     else
                     {
-                        Write("\x06");
-                        Write(Answer(Cp1251.GetString(frame.ToArray())) + "\x03");
+                        string text = Cp1251.GetString(frame.ToArray());
+                        DateTime now = DateTime.UtcNow;
+                        if (text != lastFrame || now - lastFrameTime > ResendWindow)
+                        {
+                            Write("\x06");
+                            Write(Answer(text) + "\x03");
+                        }
+                        lastFrame = text;
+                        lastFrameTime = now;
                         frame.Clear();
                     }
                 }
