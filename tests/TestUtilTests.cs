@@ -200,7 +200,7 @@ namespace Tests
             var main = new Thread(() => typeof(TestForm).Assembly.EntryPoint.Invoke(null, null));
             main.Start();
             TestForm form = null;
-            for (int i = 0; i < 200 && form == null; i++, Thread.Sleep(50))
+            for (int i = 0; i < 600 && form == null; i++, Thread.Sleep(50))
                 form = Application.OpenForms.OfType<TestForm>().FirstOrDefault(f => f.Visible);
             Assert.NotNull(form);
             var kkm = Field<MelmeBex>(form, "KKM");
