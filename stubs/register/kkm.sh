@@ -32,7 +32,13 @@ echo "port: $KKM_PORT"
 if [ $# -eq 0 ]; then
     mono "$here/bin/Debug/net48/Register.exe" "$line/register" "$state"
 else
-    mono "$here/bin/Debug/net48/Register.exe" "$line/register" "$state" 0<&0 &
+    if [ -t 0 ]; then
+        mono "$here/bin/Debug/net48/Register.exe" "$line/register" "$state" 0<&0 &
+    else
+        # Without a terminal, the stand-in reads an empty input that stays open as long as COMMAND runs.
+        mkfifo "$line/in"
+        mono "$here/bin/Debug/net48/Register.exe" "$line/register" "$state" 0<>"$line/in" &
+    fi
     pids+=($!)
     "$@"
 fi
