@@ -50,7 +50,7 @@ namespace Tests
         [Fact]
         public void CashiersAreWrittenAndReadBack()
         {
-            Cashier[] cashiers = Enumerable.Range(1, 6).Select(i => new Cashier("Кассир " + i, "12345" + i)).ToArray();
+            Cashier[] cashiers = Enumerable.Range(1, 6).Select(i => new Cashier(i < 6 ? "Кассир " + i : " Кассир 6      ", "12345" + i)).ToArray();
             kkm.SetCashiers(cashiers);
             Cashier[] read = kkm.GetCashiers();
             Assert.Equal(cashiers.Select(c => c.Name + "/" + c.Password), read.Select(c => c.Name + "/" + c.Password));
@@ -59,7 +59,7 @@ namespace Tests
         [Fact]
         public void TaxesAreWrittenAndReadBack()
         {
-            kkm.SetTaxes(new[] { new Tax("НДС 20%", 20), new Tax("НДС 10%", 10), new Tax("НДС 0%", 0), new Tax("Акциз", 12.5) });
+            kkm.SetTaxes(new[] { new Tax("НДС 20%", 20), new Tax("НДС 10%", 10), new Tax("НДС 0%            ", 0), new Tax("Акциз", 12.5) });
             Tax[] read = kkm.GetTaxes();
             Assert.Equal(new[] { "НДС 20%", "НДС 10%", "НДС 0%", "АКЦИЗ" }, read.Select(t => t.Name.Trim()));
             Assert.Equal(new[] { 20, 10, 0, 12.5 }, read.Select(t => t.Rate));
@@ -235,6 +235,9 @@ namespace Tests
         public void ManagerCardIsWrittenAndReadBack()
         {
             kkm.SetManagerCard("87654321");
+            Assert.Equal("87654321", kkm.GetManagerCard());
+            fixture.Register.RefuseNextCommand();
+            Assert.Throws<WrongCommandException>(() => kkm.SetManagerCard("11111111"));
             Assert.Equal("87654321", kkm.GetManagerCard());
         }
 

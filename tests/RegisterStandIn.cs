@@ -70,6 +70,14 @@ counter 9 300
             return process.StandardOutput.ReadLine();
         }
 
+        /// <summary>Makes the register answer the driver's next command with 0x15 alone.</summary>
+        public void RefuseNextCommand()
+        {
+            process.StandardInput.WriteLine("refuse");
+            process.StandardInput.Flush();
+            Assert.Equal("refusing the next command", process.StandardOutput.ReadLine());
+        }
+
         public void Dispose()
         {
             process.StandardInput.Close();

@@ -1,4 +1,5 @@
 using System;
+using System.ComponentModel;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -66,8 +67,11 @@ namespace Tests
                 .Select(r => string.Join("|", r.Cells.Cast<DataGridViewCell>().Select(c => Convert.ToString(c.Value).Trim()))).ToArray();
         }
 
-        /// <summary>Runs an action while closing every modal message box it shows; gives their count.</summary>
-        static int ClosingMessageBoxes(Action action)
+        /// <summary>
+        /// Runs an action while closing every modal message box it shows, and the port dialog with
+        /// the port given entered; gives their count.
+        /// </summary>
+        static int ClosingMessageBoxes(Action action, string port = null)
         {
             int closed = 0;
             var timer = new System.Windows.Forms.Timer { Interval = 50 };
@@ -75,6 +79,8 @@ namespace Tests
             {
                 foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToArray())
                 {
+                    if (box is PortSetting)
+                        ((PortSetting)box).Port.Text = port;
                     box.Close();
                     closed++;
                 }
@@ -120,10 +126,11 @@ namespace Tests
                 Assert.Equal(expected, Rows(grid));
 
                 File.Delete(file);
+                grid.Rows[1].Cells["barcodeCol"].Value = null;
                 Assert.Equal(0, ClosingMessageBoxes(() => Call(form, "сохранитьПоУмолчаниюToolStripMenuItem_Click", null, EventArgs.Empty)));
                 grid.Columns.Clear();
                 Assert.Equal(0, ClosingMessageBoxes(() => Call(form, "загрузитьИзФайлаПоУмолчаниюToolStripMenuItem_Click", null, EventArgs.Empty)));
-                Assert.Equal(expected, Rows(grid));
+                Assert.Equal(new[] { expected[0], "0|Не задано|NULL|1|0" }, Rows(grid));
             });
         }
 
@@ -145,6 +152,12 @@ namespace Tests
                 written.Load(fixture.WrittenDatabase);
                 Assert.Equal(new[] { "1:45", "2:99" }, written.SelectNodes("/Table/Goods").Cast<XmlElement>()
                     .Select(g => g.GetAttribute("id") + ":" + g.GetAttribute("price")));
+
+                Call(form, "WriteGoods_Click", null, EventArgs.Empty);
+                var worker = Field<BackgroundWorker>(form, "backgroundWriteGood");
+                for (int i = 0; i < 500 && worker.IsBusy; i++, Thread.Sleep(20))
+                    Application.DoEvents();
+                Assert.Equal(99, Field<MelmeBex>(form, "KKM").GetGoods(2, 1)[0].Price);
             });
         }
 
@@ -186,6 +199,32 @@ namespace Tests
                 Assert.Matches(@"^answer: \\x02\?..$", fixture.Register.OwnFrame("barcode 4601234567893", kkm));
                 Assert.Matches(@"^answer: \\x02\*..$", fixture.Register.OwnFrame("barcode 4601234567890", kkm));
             });
+        }
+
+        [Fact]
+        public void PortDialogReopensThePortAndTheRegisterMenuItemsWaitForIt()
+        {
+            TestForm form = null;
+            Assert.Equal(1, ClosingMessageBoxes(() => form = new TestForm("/nonexistent/kkm", 57600, 2000)));
+            form.Show();
+            try
+            {
+                Call(form, "RootMenuSettingKKM_Click", null, EventArgs.Empty);
+                Call(form, "RootMenuPrintKKM_Click", null, EventArgs.Empty);
+
+                Assert.Equal(1, ClosingMessageBoxes(() => Call(form, "RootMenuPort_Click", null, EventArgs.Empty), fixture.Register.Port));
+                Assert.Equal(fixture.Register.Port, Field<MelmeBex>(form, "KKM").PortName);
+                Assert.True(Field<Button>(form, "ReadCashiers").Enabled);
+
+                Assert.Equal(2, ClosingMessageBoxes(() => Call(form, "RootMenuPort_Click", null, EventArgs.Empty), "/nonexistent/kkm"));
+                Assert.Null(Field<MelmeBex>(form, "KKM"));
+                Assert.False(Field<Button>(form, "ReadCashiers").Enabled);
+                Call(form, "RootMenuSettingKKM_Click", null, EventArgs.Empty);
+            }
+            finally
+            {
+                form.Close();
+            }
         }
 
         [Fact]

@@ -7,6 +7,7 @@
 // Row 48 holds the clock; without it the clock starts at this machine's time.
 // A line typed on standard input makes the register send one of its own frames and print the
 // driver's answer: "barcode CODE", "closed N", "cancelled N", "shift N", "deposit SUM", "payout SUM".
+// The line "refuse" makes it answer the driver's next command with 0x15 alone, a refusal.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -35,7 +36,7 @@ namespace Register
 
         static FileStream input, output;
         static readonly object writeLock = new object();
-        static volatile bool awaitingAnswer, acknowledged;
+        static volatile bool awaitingAnswer, acknowledged, refuseNext;
         static string answer;
         // The pty pair relays with a few milliseconds of latency, now and then past the 20 ms after
         // which the driver re-sends a frame it has had no byte for. A frame identical to the one
@@ -109,7 +110,12 @@ namespace Register
                     {
                         string text = Cp1251.GetString(frame.ToArray());
                         DateTime now = DateTime.UtcNow;
-                        if (text != lastFrame || now - lastFrameTime > ResendWindow)
+                        if (refuseNext)
+                        {
+                            refuseNext = false;
+                            Write("\x15");
+                        }
+                        else if (text != lastFrame || now - lastFrameTime > ResendWindow)
                         {
                             Write("\x06");
                             Write(Answer(text) + "\x03");
@@ -193,6 +199,7 @@ namespace Register
                 case "shift": frame = "\x1A" + Digits(double.Parse(w[1], Invariant), 4); break;
                 case "payout": frame = "\x1B" + Digits(double.Parse(w[1], Invariant) * 100, 8); break;
                 case "deposit": frame = "\x1C" + Digits(double.Parse(w[1], Invariant) * 100, 8); break;
+                case "refuse": refuseNext = true; return "refusing the next command";
                 default: return "unknown: " + string.Join(" ", w);
             }
             frame = Stx + frame;

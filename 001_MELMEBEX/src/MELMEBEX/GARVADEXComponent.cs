@@ -148,21 +148,26 @@ namespace MELMEBEX
                 }
             }
 
-            // When construction throws, kkm stays null and Open returns false, but the id has
-            // already been added to ports. Only lastError and textLastError record why.
+            // When construction throws, kkm stays null, the id is taken out of ports again and Open
+            // returns false. Only lastError and textLastError record why.
             if (kkm != null)
             {
-                // Handlers are subscribed once per Open call, on whichever object is shared. Two
-                // logging connections to one port will each get every device event.
+                // Handlers are subscribed once per component on whichever object is shared; a
+                // handler already subscribed by an earlier Open is taken off first.
                 if (tLog)
                 {
+                    kkm.EventBarcode -= kkm_EventBarcode;
                     kkm.EventBarcode += kkm_EventBarcode;
+                    kkm.EventCloseReceipt -= kkm_EventCloseReceipt;
                     kkm.EventCloseReceipt += kkm_EventCloseReceipt;
+                    kkm.EventCancelReceipt -= kkm_EventCancelReceipt;
                     kkm.EventCancelReceipt += kkm_EventCancelReceipt;
+                    kkm.EventCloseSession -= kkm_EventCloseSession;
                     kkm.EventCloseSession += kkm_EventCloseSession;
                 }
                 return true;
             }
+            ports.Remove(address);
             return false;
         }
 
@@ -225,10 +230,12 @@ namespace MELMEBEX
                                 else kkm.GoodNotFound();
                                 return true;
                             }
-                            catch
+                            catch (Exception)
                             {
-                                // A failure while replying is swallowed. The method then returns
-                                // false, and lastError is not updated.
+                                // A failure while replying (the answers are written straight to
+                                // the port) is recorded in lastError, and the method returns false.
+                                lastError = 7; //Не инициализирован
+                                textLastError = "Подключение к ККМ не установлено";
                                 break;
                             }
                         default: break;
@@ -259,13 +266,13 @@ namespace MELMEBEX
             Int32 port = (Int32)V81Object.InvokeMethod("Port", 0).Obj; //Получим номер COM-порта
             Int32 tBaund = (Int32)V81Object.InvokeMethod("Port", 1).Obj; // Скорость соединения
             Int32 tTimout = (Int32)V81Object.InvokeMethod("Port", 2).Obj; //Получим тайм-аут порта (см ОписаниеПараметровРМ.Параметр(2))
+            Garvadex.MelmeBex tKKM = null;
             try
             {
-                Garvadex.MelmeBex tKKM = new Garvadex.MelmeBex("COM" + port, tBaund);
+                tKKM = new Garvadex.MelmeBex("COM" + port, tBaund);
                 tKKM.PortTimeout = tTimout;
                 answer = "ККТ прошла тест, заводской номер " + tKKM.GetStateGarvadex().FactoryNumber;
-                // The port is released only on success. When GetStateGarvadex throws, Dispose is never
-                // reached.
+                // The port is released on success here, and after the catches on failure.
                 tKKM.Dispose();
                 return true;
             }
@@ -277,6 +284,7 @@ namespace MELMEBEX
             {
                 answer = "ККТ не прошла тест внутренние ошибки";
             }
+            if (tKKM != null) tKKM.Dispose();
             return false;
         }
         /// <summary>
@@ -601,17 +609,17 @@ namespace MELMEBEX
         public void SetPropVal(Int32 lPropNum, ref Object varPropVal)
         {
             // These writes must match IsPropWritable. Quantity, BarCode, numberReceipt and
-            // numberSession ignore any value they are given. The casts here throw if the host
-            // sends a different variant type.
+            // numberSession ignore any value they are given. Numbers are converted from whatever
+            // numeric variant the host sends.
             switch ((Props)lPropNum)
             {
                 case Props.Quantity:
                     break;
                 case Props.Price:
-                    Price = (Double)varPropVal;
+                    Price = Convert.ToDouble(varPropVal);
                     break;
                 case Props.Amount:
-                    Amount = (Double)varPropVal;
+                    Amount = Convert.ToDouble(varPropVal);
                     break;
                 case Props.Name:
                     Name = (String)varPropVal;
@@ -623,7 +631,7 @@ namespace MELMEBEX
                 case Props.numberSession:
                     break;
                 case Props.numberGoods:
-                    numberGoods = (Int32)varPropVal;
+                    numberGoods = Convert.ToInt32(varPropVal);
                     break;
                 default: break;
             }
@@ -807,7 +815,7 @@ namespace MELMEBEX
                         String adres;
                         pvarRetValue = Open(ref p, out adres);
                         // The new connection id is written into the second parameter. It is
-                        // written even when Open fails, and that id is already registered in
+                        // written even when Open fails, and that id is then not registered in
                         // ports.
                         paParams.SetValue(adres, 1);
                         break;

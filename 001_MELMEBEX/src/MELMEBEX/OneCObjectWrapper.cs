@@ -73,7 +73,9 @@ namespace MELMEBEX
 		{
 			_v81Connector = _connector;
 			// Keeps the raw IUnknown pointer so a working wrapper for the connector can be rebuilt
-			// from it later, even after the managed reference was released.
+			// from it later, even after the managed reference was released. The reference that a
+			// pointer from an earlier Init holds is released first.
+			if (!connectionPtr.Equals(IntPtr.Zero)) Marshal.Release(connectionPtr);
 			connectionPtr = Marshal.GetIUnknownForObject(_v81Connector);
 		}
 
@@ -103,6 +105,9 @@ namespace MELMEBEX
 				Marshal.ReleaseComObject(_v81Connector);
 			}
 			catch (Exception) {}
+			// The reference that the raw pointer from Init holds is released last.
+			Marshal.Release(connectionPtr);
+			connectionPtr = IntPtr.Zero;
 			GC.Collect();
 			GC.WaitForPendingFinalizers();
 		}

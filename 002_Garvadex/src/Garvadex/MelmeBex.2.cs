@@ -876,6 +876,9 @@ namespace Garvadex
         {
             int oddSum = 0;
             int evenSum = 0;
+            // A leading zero gives an 8-digit code the 13-digit layout, so the digit before the
+            // check digit always has weight 3.
+            if (barcode.Length % 2 == 0) barcode = "0" + barcode;
 
             for (int i = 0; i < barcode.Length - 1;)
             {
@@ -1268,7 +1271,7 @@ namespace Garvadex
                     Out = _port.ReadLine();
                     break;
                 default:
-                    return "";
+                    throw new WrongCommandException(); //ККМ не приняла команду
             }
 
             // The second character of the reply carries the status: '1' is a checksum error and

@@ -367,10 +367,9 @@ namespace TestUtil
             for (int i = 0; i < maxIndex; i++)
             {
                 DataGridViewRow row = ViewTableKkm.Rows[i];
-                // The numberCol cell must hold an integer; the grid filled by the open-DB item
-                // names this column idCol instead, so this loop needs the grid from a read or a
-                // file load.
-                index = int.Parse(row.Cells["numberCol"].Value.ToString());
+                // The first cell must hold an integer: numberCol after a read or a file load, idCol
+                // in the grid filled by the open-DB item.
+                index = int.Parse(row.Cells[0].Value.ToString());
                 // Only rows whose number lies in FirstIndex..Count inclusive are sent; FirstIndex
                 // is the first good number and Count is the last, not a count.
                 if (index >= FirstIndex.Value && index <= Count.Value)
@@ -537,9 +536,10 @@ namespace TestUtil
             portSetting.ShowDialog();
 
             // The old port is disposed before the new one is opened, since both may name the same
-            // serial port.
+            // serial port; KKM stays null if the new one can't be opened.
             if (KKM != null)
                 KKM.Dispose();
+            KKM = null;
 
             try
             {
@@ -555,7 +555,7 @@ namespace TestUtil
                     if (ctrl != RootMenu)
                         ctrl.Enabled = true;
             }
-            catch (IOException ex)
+            catch (Exception ex) when (ex is IOException || ex is UnauthorizedAccessException)
             {
                 MessageBox.Show(ex.Message);
                 // Отключаем все кнопки, т.к. работать невозможно
@@ -584,6 +584,9 @@ namespace TestUtil
         /// </summary>
         private void RootMenuSettingKKM_Click(object sender, EventArgs e)
         {
+            // Without an open port there is no register to read the settings from.
+            if (KKM == null)
+                return;
             SettingKkm settingForm = new SettingKkm();
 
             Garvadex.AssistedClass.SystemSetting systemSetting = KKM.SystemSetting;
@@ -732,6 +735,8 @@ namespace TestUtil
         /// </summary> 
         private void RootMenuPrintKKM_Click(object sender, EventArgs e)
         {
+            if (KKM == null)
+                return;
             Garvadex.AssistedClass.PrintPreferences printPref = KKM.PrintPreferences;
 
             PrintFormatKkm printForm = new PrintFormatKkm();
@@ -1152,9 +1157,8 @@ namespace TestUtil
                 else
                     firstInk = DateTime.Parse(sectionRegistry.GetValue("lastInkas").ToString());
                 DateTime lastInk = DateTime.Now;
-                // Only the day of the year is compared, so two times on the same day number in
-                // different years also give a single date.
-                if (firstInk.DayOfYear == lastInk.DayOfYear)
+                // Two times on the same date give a single date.
+                if (firstInk.Date == lastInk.Date)
                     streamWriter.WriteLine(lastInk);
                 else
                     streamWriter.WriteLine(firstInk.ToString() + "; " + lastInk.ToString());
@@ -1170,11 +1174,10 @@ namespace TestUtil
                 if (row.Index != ViewTableKkm.RowCount - 1)
                 {
                     // Cells are joined with tabs with no tab after the last one; an empty cell is
-                    // written as NULL with no tab following it, so a row with an empty cell has
-                    // one field fewer when split on tabs.
+                    // written as NULL, so every row keeps one field per column.
                     foreach (DataGridViewCell cell in row.Cells)
                         if (cell.Value == null)
-                            streamWriter.Write("NULL");
+                            streamWriter.Write(cell.ColumnIndex != row.Cells.Count - 1 ? "NULL\t" : "NULL");
                         else if (cell.ColumnIndex != row.Cells.Count - 1)
                             streamWriter.Write(cell.Value.ToString() + "\t");
                         else

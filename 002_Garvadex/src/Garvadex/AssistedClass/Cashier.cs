@@ -20,10 +20,8 @@ namespace Garvadex.AssistedClass
             }
             set
             {
-                // Trims and upper-cases, then keeps at most 13 characters. The length check uses
-                // the untrimmed value; a trimmed result under 13 characters would make Substring
-                // throw.
-                _Name = (value.Length < 13) ? value.Trim().ToUpper(CultureInfo.CurrentCulture) : value.Trim().ToUpper(CultureInfo.CurrentCulture).Substring(0, 13);
+                // Trims and upper-cases, then keeps at most 13 characters of the trimmed value.
+                _Name = (value.Trim().Length < 13) ? value.Trim().ToUpper(CultureInfo.CurrentCulture) : value.Trim().ToUpper(CultureInfo.CurrentCulture).Substring(0, 13);
             }
         }
 

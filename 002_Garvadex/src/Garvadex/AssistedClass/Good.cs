@@ -142,12 +142,9 @@ namespace Garvadex.AssistedClass
             this.ExtraText = ExtraText;
         }
 
-        /// <summary>
-        /// Barcode.ToString throws NullReferenceException when Barcode is null.
-        /// </summary>
         public override string ToString()
         {
-            return "NumberGood = " + NumberGood.ToString(CultureInfo.CurrentCulture) + "\r\nBarcode = " + Barcode.ToString(CultureInfo.CurrentCulture)
+            return "NumberGood = " + NumberGood.ToString(CultureInfo.CurrentCulture) + "\r\nBarcode = " + Barcode
                 +
                 "\r\n" + "Departament = " + Department.ToString(CultureInfo.CurrentCulture)
                 +

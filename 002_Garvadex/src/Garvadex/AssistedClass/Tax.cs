@@ -26,9 +26,8 @@ namespace Garvadex.AssistedClass
             }
             set
             {
-                // For input longer than 15 characters, Substring runs after Trim. If trimming
-                // leaves fewer than 15 characters, Substring throws.
-                _Name = (value.Length <= 15) ? value.Trim().ToUpper(CultureInfo.CurrentCulture) : value.Trim().Substring(0, 15).ToUpper(CultureInfo.CurrentCulture); ;
+                // Trims, then keeps at most 15 characters of the trimmed value.
+                _Name = (value.Trim().Length <= 15) ? value.Trim().ToUpper(CultureInfo.CurrentCulture) : value.Trim().Substring(0, 15).ToUpper(CultureInfo.CurrentCulture); ;
             }
         }
 
