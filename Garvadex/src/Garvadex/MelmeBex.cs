@@ -150,7 +150,7 @@ namespace Garvadex
                 {
                     string strCommand;
 
-                    strCommand = SysChar.StartPack + SysChar.ReadStrTable1 + IntToBin(23);
+                    strCommand = SysChar.StartPack + SysChar.ReadStrTable1 + IntToHex(23);
                     strCommand += CheckSum(strCommand);
 
                     string result = SendCommand(strCommand);
@@ -191,7 +191,7 @@ namespace Garvadex
                     // two-character row, so each field sits two places past where it is read in
                     // the reply: the mode at 28 and the speed at 32. The template defaults to
                     // online mode, and an unrecognised speed is written as code 0 (2400).
-                    StringBuilder strCommand = new StringBuilder(SysChar.StartPack + SysChar.WriteStrTable1 + IntToBin(23).PadRight(2, '0') + "00000000000100000000000000000");
+                    StringBuilder strCommand = new StringBuilder(SysChar.StartPack + SysChar.WriteStrTable1 + IntToHex(23).PadRight(2, '0') + "00000000000100000000000000000");
                     if (value.Mode == ModeKkm.Offline) strCommand[28] = '1';
                     switch (value.Speed)
                     {
@@ -292,7 +292,7 @@ namespace Garvadex
                 {
                     trc.TraceEvent(TraceEventType.Information, 0, "Trying to get Taxes " + i);
                     trc.Flush();
-                    string strCommand = SysChar.StartPack + SysChar.ReadStrTable1 + IntToBin(i).PadRight(2, '0');
+                    string strCommand = SysChar.StartPack + SysChar.ReadStrTable1 + IntToHex(i).PadRight(2, '0');
                     strCommand += CheckSum(strCommand);
 
                     string result = SendCommand(strCommand);
@@ -321,7 +321,7 @@ namespace Garvadex
                 {
                     trc.TraceEvent(TraceEventType.Information, 0, "Trying to put Taxes " + i);
                     trc.Flush();
-                    string strCommand = SysChar.StartPack + SysChar.WriteStrTable1 + IntToBin(i).PadRight(2, '0');
+                    string strCommand = SysChar.StartPack + SysChar.WriteStrTable1 + IntToHex(i).PadRight(2, '0');
 
                     strCommand += taxes[i - 7].Name.PadRight(24);
 
@@ -350,7 +350,7 @@ namespace Garvadex
                 {
                     trc.TraceEvent(TraceEventType.Information, 0, "Trying to get keys " + i.ToString(CultureInfo.CurrentCulture));
                     trc.Flush();
-                    string strCommand = SysChar.StartPack + SysChar.ReadStrTable1 + IntToBin(i).PadRight(2, '0');
+                    string strCommand = SysChar.StartPack + SysChar.ReadStrTable1 + IntToHex(i).PadRight(2, '0');
                     strCommand += CheckSum(strCommand);
 
                     string result = SendCommand(strCommand);
@@ -381,7 +381,7 @@ namespace Garvadex
                 {
                     trc.TraceEvent(TraceEventType.Information, 0, "Trying to put key " + i.ToString(CultureInfo.CurrentCulture));
                     trc.Flush();
-                    string strCommand = SysChar.StartPack + SysChar.WriteStrTable1 + IntToBin(i).PadRight(2, '0');
+                    string strCommand = SysChar.StartPack + SysChar.WriteStrTable1 + IntToHex(i).PadRight(2, '0');
                     strCommand += keys[i - 11].Name.PadRight(24);
 
                     // On write, a disabled key is marked with 'A' and an enabled key with '0'.
@@ -409,7 +409,7 @@ namespace Garvadex
                 {
                     trc.TraceEvent(TraceEventType.Information, 0, "Trying to get sale & extra charge " + i.ToString(CultureInfo.CurrentCulture));
                     trc.Flush();
-                    string strCommand = SysChar.StartPack + SysChar.ReadStrTable1 + IntToBin(i).PadRight(2, '0');
+                    string strCommand = SysChar.StartPack + SysChar.ReadStrTable1 + IntToHex(i).PadRight(2, '0');
                     strCommand += CheckSum(strCommand);
 
                     string result = SendCommand(strCommand);
@@ -439,7 +439,7 @@ namespace Garvadex
                 // many rows are written.
                 for (int i = 0; i < sale.Length; i++)
                 {
-                    string strCommand = SysChar.StartPack + SysChar.WriteStrTable1 + IntToBin(i + 19).PadRight(2, '0');
+                    string strCommand = SysChar.StartPack + SysChar.WriteStrTable1 + IntToHex(i + 19).PadRight(2, '0');
 
                     strCommand += sale[i].Name.PadRight(24);
                     strCommand += (IntToBcd((int)(sale[i].SaleValue * 100))).PadRight(16, '0');
@@ -463,7 +463,7 @@ namespace Garvadex
                 {
                     trc.TraceEvent(TraceEventType.Information, 0, "Trying to get department - " + i.ToString(CultureInfo.CurrentCulture));
                     trc.Flush();
-                    string strCommand = SysChar.StartPack + SysChar.ReadStrTable1 + IntToBin(i).PadRight(2, '0');
+                    string strCommand = SysChar.StartPack + SysChar.ReadStrTable1 + IntToHex(i).PadRight(2, '0');
                     strCommand += CheckSum(strCommand);
 
                     string result = SendCommand(strCommand);
@@ -500,7 +500,7 @@ namespace Garvadex
                 {
                     trc.TraceEvent(TraceEventType.Information, 0, "Trying to put department - " + i.ToString(CultureInfo.CurrentCulture));
                     trc.Flush();
-                    string strCommand = SysChar.StartPack + SysChar.WriteStrTable1 + IntToBin(i).PadRight(2, '0');
+                    string strCommand = SysChar.StartPack + SysChar.WriteStrTable1 + IntToHex(i).PadRight(2, '0');
 
                     string name = departments[i - 25].Name.PadRight(24);
 
@@ -549,7 +549,7 @@ namespace Garvadex
                         w.ReportProgress((int)percent);
                     }
 
-                    string strCommand = SysChar.StartPack + SysChar.ReadStrTable2 + IntToBin(i).PadRight(4, '0');
+                    string strCommand = SysChar.StartPack + SysChar.ReadStrTable2 + IntToHex(i).PadRight(4, '0');
                     strCommand += CheckSum(strCommand);
 
                     trc.TraceEvent(TraceEventType.Start, i, "Trying to get good");
@@ -630,7 +630,7 @@ namespace Garvadex
                     {
                         trc.TraceEvent(TraceEventType.Start, i, "Trying to put good");
                         trc.Flush();
-                        string strCommand = SysChar.StartPack + SysChar.WriteStrTable2 + IntToBin(goods[i].NumberGood).PadRight(4, '0');
+                        string strCommand = SysChar.StartPack + SysChar.WriteStrTable2 + IntToHex(goods[i].NumberGood).PadRight(4, '0');
 
                         char[] temp = goods[i].Barcode.ToCharArray();
                         Array.Reverse(temp);
@@ -669,12 +669,12 @@ namespace Garvadex
                 if (all)
                 {
                     trc.TraceEvent(TraceEventType.Start, 0, "Trying to get report goods (all good)");
-                    strCommand += IntToBin(1);
+                    strCommand += IntToHex(1);
                 }
                 else
                 {
                     trc.TraceEvent(TraceEventType.Start, 0, "Trying to get report goods (good empty)");
-                    strCommand += IntToBin(0);
+                    strCommand += IntToHex(0);
                 }
                 strCommand += CheckSum(strCommand);
 
@@ -689,7 +689,7 @@ namespace Garvadex
 
                     for (int i = 0; i < table.Length; i++)
                     {
-                        int numberGood = BinToInt(result.Substring(i * 15, 4).Trim());
+                        int numberGood = HexToInt(result.Substring(i * 15, 4).Trim());
 
                         // The remnant is 8 BCD digits in thousandths. Example: 00012500 gives
                         // 12.5.
@@ -720,8 +720,8 @@ namespace Garvadex
             {
                 if (_port.IsOpen && _port.BytesToRead > 0)
                 {
-                    Byte[] testByte = new Byte[1] { 0x06 };
-                    _port.Write(testByte, 0, 1);
+                    Byte[] acknowledgement = new Byte[1] { 0x06 };
+                    _port.Write(acknowledgement, 0, 1);
                     Thread.Sleep(600); 
 
                     string result = _port.ReadLine();
@@ -773,7 +773,7 @@ namespace Garvadex
             {
                 // The amount is eight BCD digits, low digit first, in hundredths. Example:
                 // "00521000" reversed is 00012500, which gives 125.00.
-                double value = (double)BcdToInt(result.Substring(2, 8)) / 100.0;
+                double value = BcdToInt(result.Substring(2, 8)) / 100.0;
                 EventPutCashier(sender, new PutCashierEventArgs(value));
             }
         }
@@ -787,7 +787,7 @@ namespace Garvadex
             _port.WriteLine(strCommand);
             if (EventOutCashier != null)
             {
-                double value = (double)BcdToInt(result.Substring(2, 8)) / 100.0;
+                double value = BcdToInt(result.Substring(2, 8)) / 100.0;
                 EventOutCashier(sender, new OutCashierEventArgs(value));
             }
         }
@@ -802,12 +802,12 @@ namespace Garvadex
             if (EventCloseSession != null)
             {
                 double cash = 0;
-                int returnReceipt = 0;
-                // Only the first field is decoded from the frame. The cash and return-receipt
-                // values passed to the event are always zero here.
-                int negative = (int)BcdToInt(result.Substring(2, 4));
+                int numberCashier = 0;
+                // Only the first field is decoded from the frame. The cash and cashier values
+                // passed to the event are always zero here.
+                int numberSession = BcdToInt(result.Substring(2, 4));
 
-                EventCloseSession(sender, new CloseSessionEventArgs(negative, cash, returnReceipt));
+                EventCloseSession(sender, new CloseSessionEventArgs(numberSession, cash, numberCashier));
 
             }
         }
@@ -835,8 +835,8 @@ namespace Garvadex
             _port.WriteLine(strCommand);
             if (EventCloseReceipt != null)
             {
-                int result1 = BcdToInt(result.Substring(2, 4));
-                EventCloseReceipt(sender, new CloseReceiptEventArgs(result1));
+                int numberReceipt = BcdToInt(result.Substring(2, 4));
+                EventCloseReceipt(sender, new CloseReceiptEventArgs(numberReceipt));
             }
         }
 
@@ -915,9 +915,9 @@ namespace Garvadex
 
             // The department number is sent as the byte Department + 47, so department 1 becomes
             // byte 48.
-            string result = SysChar.StartPack + "*" + IntToBin(good.NumberGood).PadRight(4, '0') + IntToBcd((int)(good.Price * 100)).PadRight(8, '0') +
+            string result = SysChar.StartPack + "*" + IntToHex(good.NumberGood).PadRight(4, '0') + IntToBcd((int)(good.Price * 100)).PadRight(8, '0') +
                             Encoding.GetEncoding(1251).GetString(new byte[] { (byte)(good.Department + 47) }) + "?";
-            String cs = result + CheckSum("*" + IntToBin(good.NumberGood).PadRight(4, '0') + IntToBcd((int)(good.Price * 100)).PadRight(8, '0') + Encoding.GetEncoding(1251).GetString(new byte[] { (byte)(good.Department + 47) }) + "?");
+            String cs = result + CheckSum("*" + IntToHex(good.NumberGood).PadRight(4, '0') + IntToBcd((int)(good.Price * 100)).PadRight(8, '0') + Encoding.GetEncoding(1251).GetString(new byte[] { (byte)(good.Department + 47) }) + "?");
             cs = cs + good.Name.PadRight(22) + good.ExtraText.PadRight(24);
             cs = cs + CheckSum(cs);
 
@@ -1016,7 +1016,7 @@ namespace Garvadex
                     string[] logo = value.GetLogoString();
                     for (int i = 41; i <= 42; i++)
                     {
-                        string strCommand = SysChar.StartPack + SysChar.WriteStrTable1 + IntToBin(i).PadRight(2, '0') + logo[i - 41].PadRight(32);
+                        string strCommand = SysChar.StartPack + SysChar.WriteStrTable1 + IntToHex(i).PadRight(2, '0') + logo[i - 41].PadRight(32);
                         strCommand += CheckSum(strCommand);
                         SendCommand(strCommand);
                     }
@@ -1029,7 +1029,7 @@ namespace Garvadex
                     string[] logo = new string[2];
                     for (int i = 41; i <= 42; i++)
                     {
-                        string strCommand = SysChar.StartPack + SysChar.ReadStrTable1 + IntToBin(i).PadRight(2, '0');
+                        string strCommand = SysChar.StartPack + SysChar.ReadStrTable1 + IntToHex(i).PadRight(2, '0');
                         strCommand += CheckSum(strCommand);
 
                         string result = SendCommand(strCommand);
@@ -1050,7 +1050,7 @@ namespace Garvadex
         {
             lock (locker)
             {
-                String strCommand = SysChar.StartPack + SysChar.ReadStrTable1 + IntToBin(48).PadRight(2, '0');
+                String strCommand = SysChar.StartPack + SysChar.ReadStrTable1 + IntToHex(48).PadRight(2, '0');
                 strCommand += CheckSum(strCommand);
 
                 string result = SendCommand(strCommand);
@@ -1079,7 +1079,7 @@ namespace Garvadex
                 Array.Reverse(temp);
                 string strTime = new string(temp);
 
-                string strCommand = SysChar.StartPack + SysChar.WriteStrTable1 + IntToBin(48).PadRight(2, '0') + strTime;
+                string strCommand = SysChar.StartPack + SysChar.WriteStrTable1 + IntToHex(48).PadRight(2, '0') + strTime;
                 strCommand += CheckSum(strCommand);
 
                 SendCommand(strCommand);
@@ -1094,7 +1094,7 @@ namespace Garvadex
             lock (locker)
             {
 
-                String strCommand = SysChar.StartPack + SysChar.ReadStrTable1 + IntToBin(47).PadRight(2, '0');
+                String strCommand = SysChar.StartPack + SysChar.ReadStrTable1 + IntToHex(47).PadRight(2, '0');
                 strCommand += CheckSum(strCommand);
 
                 string result = SendCommand(strCommand);
@@ -1111,7 +1111,7 @@ namespace Garvadex
                 // The key is padded to 8 characters and then left-filled with '0' to a
                 // 25-character field, so the card number sits at the end of the field. A key
                 // longer than 25 characters is sent whole.
-                string strCommand = SysChar.StartPack + SysChar.WriteStrTable1 + IntToBin(47).PadRight(2, '0') + key.PadRight(8).PadLeft(25, '0');
+                string strCommand = SysChar.StartPack + SysChar.WriteStrTable1 + IntToHex(47).PadRight(2, '0') + key.PadRight(8).PadLeft(25, '0');
                 strCommand += CheckSum(strCommand);
 
                 SendCommand(strCommand);
@@ -1148,7 +1148,7 @@ namespace Garvadex
                         string strCommand;
                         string result;
 
-                        strCommand = SysChar.StartPack + SysChar.ReadStrTable1 + IntToBin(18).PadRight(2, '0');
+                        strCommand = SysChar.StartPack + SysChar.ReadStrTable1 + IntToHex(18).PadRight(2, '0');
                         strCommand += CheckSum(strCommand);
 
                         result = SendCommand("SeÝn(¹z^n)\"^n0¸2¸ím(2¸)4¸ó©£ø@Á\x2¸`¯aø¹\0Á`{êD(");
@@ -1156,19 +1156,19 @@ namespace Garvadex
                         // large font is off; for the other three flags, '1' means on.
                         if (result[26] == '1') _printPreferences.LargeFont = false; else _printPreferences.LargeFont = true;
 
-                        strCommand = SysChar.StartPack + SysChar.ReadStrTable1 + IntToBin(24).PadRight(2, '0');
+                        strCommand = SysChar.StartPack + SysChar.ReadStrTable1 + IntToHex(24).PadRight(2, '0');
                         strCommand += CheckSum(strCommand);
 
                         result = SendCommand("SeÝn(¹z^n)\"^n0¸2¸ím(2¸)4¸ó©£ø@Á\x2¸`¯aø¹\0Á`{´D(");
                         if (result[26] == '1') _printPreferences.Collection = true; else _printPreferences.Collection = false;
 
-                        strCommand = SysChar.StartPack + SysChar.ReadStrTable1 + IntToBin(45).PadRight(2, '0');
+                        strCommand = SysChar.StartPack + SysChar.ReadStrTable1 + IntToHex(45).PadRight(2, '0');
                         strCommand += CheckSum(strCommand);
 
                         result = SendCommand("SeÝn(¹z^n)\"^n0¸2¸ím(2¸)4¸ó©£ø@Á\x2¸`¯aø¹\0Á`{ÎD(");
                         if (result[26] == '1') _printPreferences.FullSessionReport = true; else _printPreferences.FullSessionReport = false;
 
-                        strCommand = SysChar.StartPack + SysChar.ReadStrTable1 + IntToBin(46).PadRight(2, '0');
+                        strCommand = SysChar.StartPack + SysChar.ReadStrTable1 + IntToHex(46).PadRight(2, '0');
                         strCommand += CheckSum(strCommand);
 
                         result = SendCommand("SeÝn(¹z^n)\"^n0¸2¸ím(2¸)4¸ó©£ø@Á\x2¸`¯aø¹\0Á`{òD(");
@@ -1198,8 +1198,7 @@ namespace Garvadex
                 answer = answer.Substring(2, answer.Length - 4);
                 for (int i = 0; i < 10; i++)
                 {
-                    char[] temp = answer.Substring(i * 7, 4).Trim(' ').TrimEnd('0').ToCharArray();
-                    counters[i] = BinToInt(new string(temp));
+                    counters[i] = HexToInt(answer.Substring(i * 7, 4).Trim(' ').TrimEnd('0'));
                 }
             }
 
@@ -1225,7 +1224,7 @@ namespace Garvadex
         {
             lock (locker)
             {
-                string strCommand = SysChar.StartPack + SysChar.ReadStrTable1 + IntToBin(command).PadRight(2, '0');
+                string strCommand = SysChar.StartPack + SysChar.ReadStrTable1 + IntToHex(command).PadRight(2, '0');
                 strCommand += CheckSum(strCommand);
                 return SendCommand(strCommand);
             }
@@ -1294,17 +1293,17 @@ namespace Garvadex
             byte[] temp = Encoding.Convert(Encoding.Unicode, Encoding.GetEncoding(1251), Encoding.Unicode.GetBytes(command));
             int result = temp[1];
             for (int i = 2; i < temp.Length; i++) result ^= temp[i];
-            return IntToBin(result).PadRight(2, '0');
+            return IntToHex(result).PadRight(2, '0');
         }
 
         /// <summary>
-        /// Преобразование в двоичное число
+        /// Преобразование в шестнадцатеричное число (младшая цифра первой)
         /// </summary>
-        private static string IntToBin(int value)
+        private static string IntToHex(int value)
         {
-            char[] binY = value.ToString("X", CultureInfo.CurrentCulture).ToCharArray();
-            Array.Reverse(binY);
-            return new string(binY);
+            char[] digits = value.ToString("X", CultureInfo.CurrentCulture).ToCharArray();
+            Array.Reverse(digits);
+            return new string(digits);
         }
 
         /// <summary>
@@ -1338,7 +1337,7 @@ namespace Garvadex
                       + " excepted");
                 // Each digit is multiplied by base^(remaining positions). Example in base 8: "17"
                 // gives 1*8 + 7 = 15.
-                decimalValue += digit * (int)Math.Pow((double)fromBase, (double)(value.Length - i - 1));
+                decimalValue += digit * (int)Math.Pow(fromBase, value.Length - i - 1);
             }
 
             if (negative) decimalValue *= -1;
@@ -1364,9 +1363,9 @@ namespace Garvadex
         }
 
         /// <summary>
-        /// Преобразование в двоичную систему счисления в десятичную
+        /// Преобразование из шестнадцатеричной системы счисления (младшая цифра первой) в десятичную
         /// </summary>
-        private static int BinToInt(string value)
+        private static int HexToInt(string value)
         {
             char[] temp = value.ToCharArray();
             Array.Reverse(temp);
@@ -1381,9 +1380,9 @@ namespace Garvadex
         /// </summary>
         private static string IntToBcd(int value)
         {
-            char[] binY = value.ToString(CultureInfo.CurrentCulture).ToCharArray();
-            Array.Reverse(binY);
-            return new string(binY);
+            char[] digits = value.ToString(CultureInfo.CurrentCulture).ToCharArray();
+            Array.Reverse(digits);
+            return new string(digits);
         }
         #endregion
 

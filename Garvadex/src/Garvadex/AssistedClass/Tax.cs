@@ -44,7 +44,7 @@ namespace Garvadex.AssistedClass
             {
                 // Values outside 0..99.99 throw OverflowException. NaN fails both comparisons and
                 // is accepted.
-                if (value > 99.99 || value < (double)0) throw new OverflowException();
+                if (value > 99.99 || value < 0) throw new OverflowException();
                 _Rate = value;
             }
         }
