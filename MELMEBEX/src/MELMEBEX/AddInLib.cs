@@ -4,7 +4,7 @@ using System.Runtime.InteropServices;
 namespace MELMEBEX.AddInLib
 {
 	/// <summary>
-	/// Интерфейс инициализации компоненты, который вызывает 1С (объявлен по вызовам GARVADEXComponent)
+	/// Интерфейс инициализации компоненты, который вызывает 1С
 	/// </summary>
 	[ComVisible(true)]
 	public interface IInitDone

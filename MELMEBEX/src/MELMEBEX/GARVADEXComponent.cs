@@ -8,7 +8,6 @@ using System.Timers;
 using Garvadex.GarvadexException;
 using Garvadex.AssistedClass;
 using MELMEBEX.AddInLib;
-using _1CObject = MELMEBEX.OneCObjectWrapper;
 
 namespace MELMEBEX
 {
@@ -112,7 +111,7 @@ namespace MELMEBEX
         /// <param name="V81Object">Объект, из которого вызывается AddIn</param>
         /// <param name="address">номер подключения</param>
         /// <returns>признак успешности</returns>
-        private Boolean Open(ref _1CObject V81Object, out String address)
+        private Boolean Open(ref OneCObjectWrapper V81Object, out String address)
         {
             address = Guid.NewGuid().ToString();
             logNum = address;
@@ -261,7 +260,7 @@ namespace MELMEBEX
         /// <param name="V81Object"></param>
         /// <param name="answer"></param>
         /// <returns></returns>
-        private Boolean DeviceTest(ref _1CObject  V81Object, out String answer)
+        private Boolean DeviceTest(ref OneCObjectWrapper  V81Object, out String answer)
         {
             Int32 port = (Int32)V81Object.InvokeMethod("Port", 0).Obj; //Получим номер COM-порта
             Int32 tBaund = (Int32)V81Object.InvokeMethod("Port", 1).Obj; // Скорость соединения
@@ -321,9 +320,9 @@ namespace MELMEBEX
         /// looked up by their Russian names, so the table must have the columns Номер, Штрихкод,
         /// Наименование and Цена.
         /// </summary>
-        private Boolean UploadGoods(String address, ref _1CObject GoodString)
+        private Boolean UploadGoods(String address, ref OneCObjectWrapper GoodString)
         {
-            _1CObject item = GoodString.GetProperty("arrPosition");
+            OneCObjectWrapper item = GoodString.GetProperty("arrPosition");
             Int32 i_number = (Int32)item.InvokeMethod("Индекс", new Object[1] { item.InvokeMethod("Найти", new Object[1] { "Номер" }).Obj }).Obj;
             Int32 i_barcode = (Int32)item.InvokeMethod("Индекс", new Object[1] { item.InvokeMethod("Найти", new Object[1] { "Штрихкод" }).Obj }).Obj;
             Int32 i_name = (Int32)item.InvokeMethod("Индекс", new Object[1] { item.InvokeMethod("Найти", new Object[1] { "Наименование" }).Obj }).Obj;
@@ -343,7 +342,7 @@ namespace MELMEBEX
                     Garvadex.AssistedClass.Good[] tGood = new Garvadex.AssistedClass.Good[SizeArray];
                     for (Int32 i = 0; i < SizeArray; i++)
                     {
-                        _1CObject tArr = GoodString.InvokeMethod("Получить", i);
+                        OneCObjectWrapper tArr = GoodString.InvokeMethod("Получить", i);
                         int goodNumber = (Int32)tArr.InvokeMethod("Значение", i_number).Obj;
                         string sBarCode = tArr.InvokeMethod("Значение", i_barcode).Obj.ToString();
                         string sGoodName = tArr.InvokeMethod("Значение", i_name).Obj.ToString();
@@ -376,16 +375,16 @@ namespace MELMEBEX
         /// This fills the host table tReport with one row per sold position. It needs the columns
         /// Номер, Количество, Сумма and Цена.
         /// </summary>
-        private Boolean DownloadReport(String address, ref _1CObject tReport)
+        private Boolean DownloadReport(String address, ref OneCObjectWrapper tReport)
         {
-            _1CObject item = tReport.GetProperty("arrPosition");
-            _1CObject c_number = item.InvokeMethod("Найти", "Номер");
+            OneCObjectWrapper item = tReport.GetProperty("arrPosition");
+            OneCObjectWrapper c_number = item.InvokeMethod("Найти", "Номер");
             Int32 i_number = (Int32)item.InvokeMethod("Индекс", c_number.Obj).Obj;
-            _1CObject c_quantity = item.InvokeMethod("Найти", "Количество");
+            OneCObjectWrapper c_quantity = item.InvokeMethod("Найти", "Количество");
             Int32 i_quantity = (Int32)item.InvokeMethod("Индекс", c_quantity.Obj).Obj;
-            _1CObject c_sum = item.InvokeMethod("Найти", "Сумма");
+            OneCObjectWrapper c_sum = item.InvokeMethod("Найти", "Сумма");
             Int32 i_sum = (Int32)item.InvokeMethod("Индекс", c_sum.Obj).Obj;
-            _1CObject c_price = item.InvokeMethod("Найти", "Цена");
+            OneCObjectWrapper c_price = item.InvokeMethod("Найти", "Цена");
             Int32 i_price = (Int32)item.InvokeMethod("Индекс", c_price.Obj).Obj;
             // The column helper objects are released as soon as their indexes are read, because
             // only the integer indexes are used later.
@@ -412,7 +411,7 @@ namespace MELMEBEX
                         // confirmed later through LoadSuccess, which calls ReportGoods(true).
                         foreach (ReportGoodsRow reportGoodsRow in kkm.ReportGoods(false))
                         {
-                            _1CObject item2 = tReport.InvokeMethod("Добавить");
+                            OneCObjectWrapper item2 = tReport.InvokeMethod("Добавить");
                             item2.InvokeMethod("Установить", i_number, reportGoodsRow.NumberGood);
                             item2.InvokeMethod("Установить", i_quantity, reportGoodsRow.Quantity);
                             // The price is not part of the report row, so it is read back from the
@@ -481,9 +480,9 @@ namespace MELMEBEX
         {
             
             // The host dispatch object is stored before any method call. Both V81Data and
-            // _1CObject need it to call back into the host.
+            // OneCObjectWrapper need it to call back into the host.
             V81Data.V81Object = disp;
-            _1CObject.Init(disp);
+            OneCObjectWrapper.Init(disp);
         }
 
         public void Done()
@@ -810,7 +809,7 @@ namespace MELMEBEX
                         pvarRetValue = lastError;
                         break;
                     case Methods.Open:
-                        _1CObject p = new _1CObject();
+                        OneCObjectWrapper p = new OneCObjectWrapper();
                         p.Obj = paParams.GetValue(0);
                         String adres;
                         pvarRetValue = Open(ref p, out adres);
@@ -823,12 +822,12 @@ namespace MELMEBEX
                         pvarRetValue = Close((String)paParams.GetValue(0));
                         break;
                     case Methods.UploadGoods:
-                        _1CObject p1 = new _1CObject();
+                        OneCObjectWrapper p1 = new OneCObjectWrapper();
                         p1.Obj = paParams.GetValue(1);
                         pvarRetValue = UploadGoods((String)paParams.GetValue(0), ref p1);
                         break;
                     case Methods.DownloadReport:
-                        _1CObject p2 = new _1CObject();
+                        OneCObjectWrapper p2 = new OneCObjectWrapper();
                         p2.Obj = paParams.GetValue(1);
                         pvarRetValue = DownloadReport((String)paParams.GetValue(0), ref p2);
                         break;
@@ -845,7 +844,7 @@ namespace MELMEBEX
                         }
                         break;
                     case Methods.DeviceTest:
-                        _1CObject p3 = new _1CObject();
+                        OneCObjectWrapper p3 = new OneCObjectWrapper();
                         p3.Obj = paParams.GetValue(0);
                         String answer;
                         pvarRetValue = DeviceTest(ref p3, out answer);

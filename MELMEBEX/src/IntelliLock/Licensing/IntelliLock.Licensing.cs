@@ -1,40 +1,40 @@
 using System.Collections.Generic;
 using System.ComponentModel;
-using ProtectionAttribute = System.Reflection.ObfuscationAttribute;
+using System.Reflection;
 
 namespace IntelliLock.Licensing
 {
-	[ProtectionAttribute(Exclude = true, ApplyToMembers = true, StripAfterObfuscation = true)]
+	[Obfuscation(Exclude = true, ApplyToMembers = true, StripAfterObfuscation = true)]
 	internal enum LicenseLocation
 	{
 		/// <summary>
 		/// Inbuilt is the zero value, so an unset LicenseLocation reads as Inbuilt.
 		/// </summary>
-		[ProtectionAttribute(Exclude = true, StripAfterObfuscation = false)] Inbuilt,
-		[ProtectionAttribute(Exclude = true, StripAfterObfuscation = false)] ExternalAssembly,
-		[ProtectionAttribute(Exclude = true, StripAfterObfuscation = false)] HDD
+		[Obfuscation(Exclude = true, StripAfterObfuscation = false)] Inbuilt,
+		[Obfuscation(Exclude = true, StripAfterObfuscation = false)] ExternalAssembly,
+		[Obfuscation(Exclude = true, StripAfterObfuscation = false)] HDD
 	}
 }
 
 namespace IntelliLock.Licensing
 {
-	[ProtectionAttribute(Exclude = true, ApplyToMembers = true, StripAfterObfuscation = true)]
+	[Obfuscation(Exclude = true, ApplyToMembers = true, StripAfterObfuscation = true)]
 	internal enum LicenseStatus
 	{
 		/// <summary>
 		/// NotChecked is listed first, so it has the value 0 and any unset LicenseStatus field or
 		/// default(LicenseStatus) reads as NotChecked.
 		/// </summary>
-		[ProtectionAttribute(Exclude = true, StripAfterObfuscation = false)] NotChecked,
-		[ProtectionAttribute(Exclude = true, StripAfterObfuscation = false)] Licensed,
-		[ProtectionAttribute(Exclude = true, StripAfterObfuscation = false)] EvaluationMode,
-		[ProtectionAttribute(Exclude = true, StripAfterObfuscation = false)] EvaluationExpired,
-		[ProtectionAttribute(Exclude = true, StripAfterObfuscation = false)] LicenseFileNotFound,
-		[ProtectionAttribute(Exclude = true, StripAfterObfuscation = false)] HardwareNotMatched,
-		[ProtectionAttribute(Exclude = true, StripAfterObfuscation = false)] InvalidSignature,
-		[ProtectionAttribute(Exclude = true, StripAfterObfuscation = false)] ServerValidationFailed,
-		[ProtectionAttribute(Exclude = true, StripAfterObfuscation = false)] Deactivated,
-		[ProtectionAttribute(Exclude = true, StripAfterObfuscation = false)] Reactivated
+		[Obfuscation(Exclude = true, StripAfterObfuscation = false)] NotChecked,
+		[Obfuscation(Exclude = true, StripAfterObfuscation = false)] Licensed,
+		[Obfuscation(Exclude = true, StripAfterObfuscation = false)] EvaluationMode,
+		[Obfuscation(Exclude = true, StripAfterObfuscation = false)] EvaluationExpired,
+		[Obfuscation(Exclude = true, StripAfterObfuscation = false)] LicenseFileNotFound,
+		[Obfuscation(Exclude = true, StripAfterObfuscation = false)] HardwareNotMatched,
+		[Obfuscation(Exclude = true, StripAfterObfuscation = false)] InvalidSignature,
+		[Obfuscation(Exclude = true, StripAfterObfuscation = false)] ServerValidationFailed,
+		[Obfuscation(Exclude = true, StripAfterObfuscation = false)] Deactivated,
+		[Obfuscation(Exclude = true, StripAfterObfuscation = false)] Reactivated
 	}
 }
 
