@@ -38,7 +38,7 @@ namespace TestUtil
             this.RootMenuPort = new System.Windows.Forms.ToolStripMenuItem();
             this.RootMenuPrintKKM = new System.Windows.Forms.ToolStripMenuItem();
             this.RootMenuSettingKKM = new System.Windows.Forms.ToolStripMenuItem();
-            this.ToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.RootMenuDefaultFile = new System.Windows.Forms.ToolStripMenuItem();
             this.таблицаToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.сохранитьToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.сохранитьПоУмолчаниюToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
@@ -55,14 +55,14 @@ namespace TestUtil
             this.WriteCashiers = new System.Windows.Forms.Button();
             this.WriteSale = new System.Windows.Forms.Button();
             this.WriteButtonPanel = new System.Windows.Forms.Panel();
-            this.groupBox1 = new System.Windows.Forms.GroupBox();
+            this.ReadStringGroup = new System.Windows.Forms.GroupBox();
             this.ReadString = new System.Windows.Forms.Button();
             this.NumberString = new System.Windows.Forms.NumericUpDown();
             this.ReadDepartaments = new System.Windows.Forms.Button();
             this.WriteDepartaments = new System.Windows.Forms.Button();
             this.ReadLogo = new System.Windows.Forms.Button();
             this.WriteLogo = new System.Windows.Forms.Button();
-            this.button1 = new System.Windows.Forms.Button();
+            this.NumberOperation = new System.Windows.Forms.Button();
             this.backgroundReadGood = new System.ComponentModel.BackgroundWorker();
             this.PercentBar = new System.Windows.Forms.ProgressBar();
             this.backgroundWriteGood = new System.ComponentModel.BackgroundWorker();
@@ -73,7 +73,7 @@ namespace TestUtil
             this.statusLine.SuspendLayout();
             this.RootMenu.SuspendLayout();
             this.WriteButtonPanel.SuspendLayout();
-            this.groupBox1.SuspendLayout();
+            this.ReadStringGroup.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.NumberString)).BeginInit();
             this.SuspendLayout();
             // 
@@ -317,7 +317,7 @@ namespace TestUtil
             this.RootMenuPort,
             this.RootMenuPrintKKM,
             this.RootMenuSettingKKM,
-            this.ToolStripMenuItem});
+            this.RootMenuDefaultFile});
             this.RootMenuSetting.Name = ResourceLookup.GetString(11806);
             this.RootMenuSetting.Size = new System.Drawing.Size(73, 21);
             this.RootMenuSetting.Text = ResourceLookup.GetString(11840);
@@ -343,12 +343,12 @@ namespace TestUtil
             this.RootMenuSettingKKM.Text = ResourceLookup.GetString(12028);
             this.RootMenuSettingKKM.Click += new System.EventHandler(this.RootMenuSettingKKM_Click);
             // 
-            // ToolStripMenuItem
+            // RootMenuDefaultFile
             // 
-            this.ToolStripMenuItem.Name = ResourceLookup.GetString(12058);
-            this.ToolStripMenuItem.Size = new System.Drawing.Size(218, 22);
-            this.ToolStripMenuItem.Text = ResourceLookup.GetString(12096);
-            this.ToolStripMenuItem.Click += new System.EventHandler(this.ToolStripMenuItem_Click);
+            this.RootMenuDefaultFile.Name = ResourceLookup.GetString(12058);
+            this.RootMenuDefaultFile.Size = new System.Drawing.Size(218, 22);
+            this.RootMenuDefaultFile.Text = ResourceLookup.GetString(12096);
+            this.RootMenuDefaultFile.Click += new System.EventHandler(this.RootMenuDefaultFile_Click);
             // 
             // таблицаToolStripMenuItem
             // 
@@ -426,7 +426,7 @@ namespace TestUtil
             this.textForFind.Name = ResourceLookup.GetString(13068);
             this.textForFind.Size = new System.Drawing.Size(100, 21);
             this.textForFind.Text = ResourceLookup.GetString(13094);
-            this.textForFind.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.toolStripTextBox1_KeyPress);
+            this.textForFind.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.textForFind_KeyPress);
             this.textForFind.Click += new System.EventHandler(this.textForFind_Click);
             // 
             // найтиToolStripMenuItem
@@ -496,17 +496,17 @@ namespace TestUtil
             this.WriteButtonPanel.Size = new System.Drawing.Size(87, 162);
             this.WriteButtonPanel.TabIndex = 25;
             // 
-            // groupBox1
+            // ReadStringGroup
             // 
-            this.groupBox1.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-            this.groupBox1.Controls.Add(this.ReadString);
-            this.groupBox1.Controls.Add(this.NumberString);
-            this.groupBox1.Location = new System.Drawing.Point(580, 334);
-            this.groupBox1.Name = ResourceLookup.GetString(13488);
-            this.groupBox1.Size = new System.Drawing.Size(178, 97);
-            this.groupBox1.TabIndex = 26;
-            this.groupBox1.TabStop = false;
-            this.groupBox1.Text = ResourceLookup.GetString(13510);
+            this.ReadStringGroup.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
+            this.ReadStringGroup.Controls.Add(this.ReadString);
+            this.ReadStringGroup.Controls.Add(this.NumberString);
+            this.ReadStringGroup.Location = new System.Drawing.Point(580, 334);
+            this.ReadStringGroup.Name = ResourceLookup.GetString(13488);
+            this.ReadStringGroup.Size = new System.Drawing.Size(178, 97);
+            this.ReadStringGroup.TabIndex = 26;
+            this.ReadStringGroup.TabStop = false;
+            this.ReadStringGroup.Text = ResourceLookup.GetString(13510);
             // 
             // ReadString
             // 
@@ -573,16 +573,16 @@ namespace TestUtil
             this.WriteLogo.Visible = false;
             this.WriteLogo.Click += new System.EventHandler(this.WriteLogo_Click);
             // 
-            // button1
+            // NumberOperation
             // 
-            this.button1.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
-            this.button1.Location = new System.Drawing.Point(419, 391);
-            this.button1.Name = ResourceLookup.GetString(13912);
-            this.button1.Size = new System.Drawing.Size(153, 41);
-            this.button1.TabIndex = 31;
-            this.button1.Text = ResourceLookup.GetString(13930);
-            this.button1.UseVisualStyleBackColor = true;
-            this.button1.Click += new System.EventHandler(this.button1_Click);
+            this.NumberOperation.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
+            this.NumberOperation.Location = new System.Drawing.Point(419, 391);
+            this.NumberOperation.Name = ResourceLookup.GetString(13912);
+            this.NumberOperation.Size = new System.Drawing.Size(153, 41);
+            this.NumberOperation.TabIndex = 31;
+            this.NumberOperation.Text = ResourceLookup.GetString(13930);
+            this.NumberOperation.UseVisualStyleBackColor = true;
+            this.NumberOperation.Click += new System.EventHandler(this.NumberOperation_Click);
             // 
             // backgroundReadGood
             // 
@@ -611,13 +611,13 @@ namespace TestUtil
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.ClientSize = new System.Drawing.Size(761, 460);
-            this.Controls.Add(this.button1);
+            this.Controls.Add(this.NumberOperation);
             this.Controls.Add(this.PercentBar);
             this.Controls.Add(this.WriteLogo);
             this.Controls.Add(this.ReadLogo);
             this.Controls.Add(this.WriteDepartaments);
             this.Controls.Add(this.ReadDepartaments);
-            this.Controls.Add(this.groupBox1);
+            this.Controls.Add(this.ReadStringGroup);
             this.Controls.Add(this.WriteButtonPanel);
             this.Controls.Add(this.ReadSale);
             this.Controls.Add(this.statusLine);
@@ -651,7 +651,7 @@ namespace TestUtil
             this.RootMenu.ResumeLayout(false);
             this.RootMenu.PerformLayout();
             this.WriteButtonPanel.ResumeLayout(false);
-            this.groupBox1.ResumeLayout(false);
+            this.ReadStringGroup.ResumeLayout(false);
             ((System.ComponentModel.ISupportInitialize)(this.NumberString)).EndInit();
             this.ResumeLayout(false);
             this.PerformLayout();
@@ -682,7 +682,7 @@ namespace TestUtil
         private System.Windows.Forms.Button WriteCashiers;
         private System.Windows.Forms.Button WriteSale;
         private System.Windows.Forms.Panel WriteButtonPanel;
-        private System.Windows.Forms.GroupBox groupBox1;
+        private System.Windows.Forms.GroupBox ReadStringGroup;
         private System.Windows.Forms.Button ReadString;
         private System.Windows.Forms.NumericUpDown NumberString;
         private System.Windows.Forms.ToolStripMenuItem RootMenuSettingKKM;
@@ -691,7 +691,7 @@ namespace TestUtil
         private System.Windows.Forms.Button ReadLogo;
         private System.Windows.Forms.Button WriteLogo;
         private System.Windows.Forms.ToolStripMenuItem RootMenuPrintKKM;
-        private System.Windows.Forms.Button button1;
+        private System.Windows.Forms.Button NumberOperation;
         private System.Windows.Forms.ToolStripMenuItem таблицаToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem сохранитьToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem товарыToolStripMenuItem;
@@ -700,7 +700,7 @@ namespace TestUtil
         private System.Windows.Forms.ToolStripMenuItem найтиToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem сохранитьПоУмолчаниюToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem загрузитьИзФайлаПоУмолчаниюToolStripMenuItem;
-        private System.Windows.Forms.ToolStripMenuItem ToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem RootMenuDefaultFile;
         private System.ComponentModel.BackgroundWorker backgroundReadGood;
         public System.Windows.Forms.ProgressBar PercentBar;
         private System.ComponentModel.BackgroundWorker backgroundWriteGood;

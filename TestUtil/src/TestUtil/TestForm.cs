@@ -295,11 +295,11 @@ namespace TestUtil
             ViewTableKkm.Columns.Add("numberCol", "№");
             ViewTableKkm.Columns["numberCol"].ReadOnly = true;
             ViewTableKkm.Columns.Add("nameCol", "Имя клавиши");
-            DataGridViewColumn comboColumn = new DataGridViewCheckBoxColumn();
-            comboColumn.Name = "disableCol";
-            comboColumn.HeaderText = "Заблокирована?";
-            comboColumn.ValueType = Type.GetType("System.Boolean");
-            ViewTableKkm.Columns.Add(comboColumn);
+            DataGridViewColumn checkBoxColumn = new DataGridViewCheckBoxColumn();
+            checkBoxColumn.Name = "disableCol";
+            checkBoxColumn.HeaderText = "Заблокирована?";
+            checkBoxColumn.ValueType = Type.GetType("System.Boolean");
+            ViewTableKkm.Columns.Add(checkBoxColumn);
 
             // Получаем информацию о ключах
             Garvadex.AssistedClass.Key[] bdKey = KKM.GetKey();
@@ -567,7 +567,8 @@ namespace TestUtil
 
         #endregion
 
-        #region Тестовы/// <summary>
+        #region Тестовые
+        /// <summary>
         /// Запрос строки из ПЗУ ККМ
         /// Строку можно задать в тексте кнопки Прочитать строку
         /// </summary>
@@ -645,11 +646,11 @@ namespace TestUtil
             ViewTableKkm.Columns.Add("nameCol", "Название");
             ViewTableKkm.Columns.Add("nameNumberTax", "Индекс налога");
             ViewTableKkm.Columns.Add("nameCapacity", "Разрядность отдела");
-            DataGridViewColumn comboColumn = new DataGridViewCheckBoxColumn();
-            comboColumn.Name = "disableCol";
-            comboColumn.HeaderText = "Заблокирована?";
-            comboColumn.ValueType = Type.GetType("System.Boolean");
-            ViewTableKkm.Columns.Add(comboColumn);
+            DataGridViewColumn checkBoxColumn = new DataGridViewCheckBoxColumn();
+            checkBoxColumn.Name = "disableCol";
+            checkBoxColumn.HeaderText = "Заблокирована?";
+            checkBoxColumn.ValueType = Type.GetType("System.Boolean");
+            ViewTableKkm.Columns.Add(checkBoxColumn);
 
             // Получаем информацию об отделах
             Garvadex.AssistedClass.Department[] departments = KKM.GetDepartments();
@@ -769,7 +770,7 @@ namespace TestUtil
             WriteGoods.Visible = true;
         }
 
-        private void button1_Click(object sender, EventArgs e)
+        private void NumberOperation_Click(object sender, EventArgs e)
         {
             // Устанавливаем названия колонок
             ViewTableKkm.Columns.Clear();
@@ -777,10 +778,10 @@ namespace TestUtil
             ViewTableKkm.Columns.Add("nameCol", "Название операции");
             ViewTableKkm.Columns.Add("countCol", "Количество операции");
 
-            Dictionary<String, int> send = KKM.GetNumberOperation();
+            Dictionary<String, int> counters = KKM.GetNumberOperation();
             int num = 0;
-            foreach (string key in send.Keys)
-                ViewTableKkm.Rows.Add(num++, key, send[key]);
+            foreach (string key in counters.Keys)
+                ViewTableKkm.Rows.Add(num++, key, counters[key]);
         }
 
         /// <summary>
@@ -1028,10 +1029,9 @@ namespace TestUtil
         /// <summary>
         /// Поиск строки при нажатии enter
         /// </summary>
-        private void toolStripTextBox1_KeyPress(object sender, KeyPressEventArgs e)
+        private void textForFind_KeyPress(object sender, KeyPressEventArgs e)
         {
-            // Key code 13 is Enter.
-            if (e.KeyChar == 13)
+            if (e.KeyChar == (char)Keys.Enter)
                 findInColum();
         }
 
@@ -1093,7 +1093,7 @@ namespace TestUtil
 
         #region Работа с БД
 
-        private void ToolStripMenuItem_Click(object sender, EventArgs e)
+        private void RootMenuDefaultFile_Click(object sender, EventArgs e)
         {
             DefaultFile defaultFileForm = new DefaultFile();
             defaultFileForm.kkmName = this.Text.Remove(0, 7);
@@ -1466,7 +1466,6 @@ namespace TestUtil
             // below reports as a load error, and every good read before it stays loaded.
             bdGoods = new Garvadex.AssistedClass.Good[10000]; //массив в котором хранится БД
             int id; //текущий id считываемой записи
-            int currentId = 1; //текущий id записи в массиве
             string kkmName = this.Text.Remove(0, 7); //имя файла БД
             XmlTextReader xmlReader = null;
             try
@@ -1492,9 +1491,6 @@ namespace TestUtil
                         bdGoods[id] = new Garvadex.AssistedClass.Good(id, xmlReader.GetAttribute("barcode"),
                             int.Parse(xmlReader.GetAttribute("dep")), double.Parse(xmlReader.GetAttribute("price")),
                             xmlReader.GetAttribute("name"));
-                        // currentId counts the Goods elements read; nothing else in this method
-                        // reads it.
-                        currentId++;
                     }
                 }
             }
